@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Reflection;
 using System.IO;
+using Crc32 = Force.Crc32.Crc32Algorithm;
 
 namespace translauncher
 {
