@@ -83,4 +83,20 @@ public class LauncherTests
             Assert.Equal("bbbb2222,F6FCEE79", Settings.Default.segaFiles);
         }
     }
+
+    [Fact]
+    public void ChangedGameFilesWarnOnceAndTheCrcLogIsMadeAnew()
+    {
+        using (var game = new Game())
+        {
+            game.Show();
+            File.WriteAllText(Path.Combine(game.Data, "aaaa1111"), "changed a");
+
+            Assert.Equal(new[] { "SEGA Changed their files!" }, Game.Answer(game.Form.checkSegaFiles));
+            Settings.Default.Reload();
+            Assert.Equal("aaaa1111,58D38146;bbbb2222,F6FCEE79", Settings.Default.segaFiles);
+            Assert.Empty(Game.Answer(game.Form.checkSegaFiles));
+            Assert.True(game.Form.validateSegaFiles());
+        }
+    }
 }

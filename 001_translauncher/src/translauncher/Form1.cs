@@ -202,6 +202,7 @@ namespace translauncher
             {
                 //files changed
                 MessageBox.Show("The PSO2 Installation Files have changed since you last used this application.\n\nPlease proceed with caution!\n\nThe CRC log will be updated so you will not see this message again.", "SEGA Changed their files!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                translauncher.Properties.Settings.Default.segaFiles = "";
                 logSegaCRC();
             }
         }
