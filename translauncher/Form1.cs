@@ -248,7 +248,7 @@ namespace translauncher
             if (backupFiles() == false)
             {
                 //hrm, shouldnt get here now.
-                var diag = MessageBox.Show("Something went wrong backing up the files,\r\nyou should restart the application.", "Oops, backup failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Something went wrong backing up the files,\r\nyou should restart the application.", "Oops, backup failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -260,14 +260,14 @@ namespace translauncher
             if (backupFiles() == false)
             {
                 //hrm, shouldnt get here now.
-                var diag = MessageBox.Show("Something went wrong backing up the files,\r\nyou should restart the application.", "Oops, backup failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Something went wrong backing up the files,\r\nyou should restart the application.", "Oops, backup failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
             if (translateFiles() == false)
             {
                 //well frick.
-                var diag = MessageBox.Show("Something went wrong inserting the translated files,\r\nyou should restart the application.", "Oops, translation failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Something went wrong inserting the translated files,\r\nyou should restart the application.", "Oops, translation failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -275,7 +275,7 @@ namespace translauncher
 
             if (restoreFiles() == false)
             {
-                var diag = MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
         }
@@ -372,7 +372,7 @@ namespace translauncher
                         log("Operation Cancelled files will be restored");
                         if (restoreFiles() == false)
                         {
-                            var diag = MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return false;
                         }
                         return false;
@@ -385,7 +385,7 @@ namespace translauncher
                             log("Operation Cancelled files will be restored");
                             if (restoreFiles() == false)
                             {
-                                var diag = MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show("Something went wrong restoring the files,\r\nyou should re-install the game.", "Oops, restore failed!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 return false;
                             }
                             return false;
