@@ -52,14 +52,13 @@ namespace updater
 			int retryCount = 100;
 			while (retryCount > 0)
 			{
-				string temp = "";
 				try
 				{
 					#region Move Files
-					string appdir = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToString(), "appupdate");
+					string appdir = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "appupdate");
 					if (Directory.Exists(appdir))
 					{
-						moveDir(appdir, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToString());
+						moveDir(appdir, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 						Directory.Delete(appdir);
 						ProcessStartInfo pInfo = new ProcessStartInfo();
 						pInfo.FileName = "PSO2 Translation Launcher.exe";
@@ -77,7 +76,7 @@ namespace updater
 				catch (Exception ex)
 				{
 					Console.WriteLine(ex.Message);
-					Console.WriteLine(temp);
+					Console.WriteLine();
 				}
 				retryCount--;
 				Thread.Sleep(1000);
